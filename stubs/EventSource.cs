@@ -27,14 +27,7 @@ namespace Stubs
 		/// </summary>
 		public T[] Sinks<T>()
 		{
-			ConnectionPoint point = m_Points[typeof(T).GUID];
-			T[] sinks = new T[point.m_Sinks.Count];
-			int i = 0;
-			foreach(System.Object sink in point.m_Sinks.Values)
-			{
-				sinks[i++] = (T)sink;
-			}
-			return sinks;
+			return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<T>(m_Points[typeof(T).GUID].m_Sinks.Values));
 		}
 
 		/// <summary>
