@@ -155,7 +155,7 @@ namespace EntServiceAppLib {
 				{
 					System.Threading.Monitor.Enter(this);
 					// A null list means nothing is subscribed, either because no add has run yet
-					// or because the last remove tore everything down. Removing a handler then
+					// or because the last remove or Dispose tore everything down. Removing a handler then
 					// does nothing.
 					if(m_aEventSinkHelpers != null)
 					{
@@ -406,11 +406,29 @@ namespace EntServiceAppLib {
 		}
 
 		/// <summary>
-		/// Dispose only suppresses finalization. Handlers must be removed one by one to Unadvise
-		/// their sinks and release the connection point.
+		/// Dispose unadvises the sinks of every handler still added and releases the connection
+		/// point, as the last remove does. A later add looks the connection point up again.
 		/// </summary>
 		public void Dispose()
 		{
+			try
+			{
+				System.Threading.Monitor.Enter(this);
+				if(m_ConnectionPoint != null)
+				{
+					foreach(EntServiceAppLib._IBasicServiceControlEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+					{
+						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+					}
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			finally
+			{
+				System.Threading.Monitor.Exit(this);
+			}
 			System.GC.SuppressFinalize(this);
 		}
 	}
@@ -693,6 +711,24 @@ namespace EntServiceAppLib {
 
 		public void Dispose()
 		{
+			try
+			{
+				System.Threading.Monitor.Enter(this);
+				if(m_ConnectionPoint != null)
+				{
+					foreach(EntServiceAppLib._IRedlinesCollectionEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+					{
+						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+					}
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			finally
+			{
+				System.Threading.Monitor.Exit(this);
+			}
 			System.GC.SuppressFinalize(this);
 		}
 	}
@@ -903,6 +939,24 @@ namespace EntServiceAppLib {
 
 		public void Dispose()
 		{
+			try
+			{
+				System.Threading.Monitor.Enter(this);
+				if(m_ConnectionPoint != null)
+				{
+					foreach(EntServiceAppLib._IRealTimeSessionEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+					{
+						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+					}
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			finally
+			{
+				System.Threading.Monitor.Exit(this);
+			}
 			System.GC.SuppressFinalize(this);
 		}
 	}

@@ -49,6 +49,11 @@ namespace Tests
 			events.OnConnectedToProject -= connected;
 			events.OnDisconnectedFromProject -= disconnected;
 			Assert.Empty(source.Sinks<_IBasicServiceControlEvents>());
+
+			events.OnOnlineChanged += online;
+			events.OnConnectedToProject += connected;
+			((IDisposable)events).Dispose();
+			Assert.Empty(source.Sinks<_IBasicServiceControlEvents>());
 		}
 
 		[Fact]
@@ -77,6 +82,10 @@ namespace Tests
 			events.OnRedlineRemoved -= removed;
 			events.OnRedlineChanged -= changed;
 			Assert.Empty(source.Sinks<_IRedlinesCollectionEvents>());
+
+			events.OnRedlineChanged += changed;
+			((IDisposable)events).Dispose();
+			Assert.Empty(source.Sinks<_IRedlinesCollectionEvents>());
 		}
 
 		[Fact]
@@ -100,6 +109,10 @@ namespace Tests
 			Assert.Equal(new object[] { payload, 7 }, received);
 			events.OnData -= data;
 			events.OnStatus -= status;
+			Assert.Empty(source.Sinks<_IRealTimeSessionEvents>());
+
+			events.OnStatus += status;
+			((IDisposable)events).Dispose();
 			Assert.Empty(source.Sinks<_IRealTimeSessionEvents>());
 		}
 
