@@ -155,8 +155,8 @@ namespace EntServiceAppLib {
 				{
 					System.Threading.Monitor.Enter(this);
 					// A null list means nothing is subscribed, either because no add has run yet
-					// or because the last remove or Dispose tore everything down. Removing a handler then
-					// does nothing.
+					// or because the last remove or Dispose tore everything down. Removing a handler
+					// then does nothing.
 					if(m_aEventSinkHelpers != null)
 					{
 						int count = m_aEventSinkHelpers.Count;
