@@ -98,10 +98,10 @@ namespace EntServiceAppLib {
 
 		private void Init()
 		{
-			System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp = null;
+			System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
 			// This is the interface ID passed to FindConnectionPoint. It must stay byte-for-byte
 			// equal to the event interface the sink helper implements.
-			System.Guid tmp2 = new System.Guid(new byte[]
+			System.Guid iid = new System.Guid(new byte[]
 			{
 				0x7F, 0xAE, 0x0E, 0x9B, 0x30, 0x91, 0xB9, 0x42, 0xAA, 0x66, 0x78, 0xD4, 0x39, 0x96, 0x6F, 0x4F
 			});
@@ -109,8 +109,8 @@ namespace EntServiceAppLib {
 			// Init runs only under the lock and only while m_ConnectionPoint is null, so at most
 			// one lookup is live at a time. FindConnectionPoint fails for a container that does
 			// not expose this event interface, and the add then throws before any sink is created.
-			m_ConnectionPointContainer.FindConnectionPoint(ref tmp2, out tmp);
-			m_ConnectionPoint = (tmp as System.Runtime.InteropServices.ComTypes.IConnectionPoint);
+			m_ConnectionPointContainer.FindConnectionPoint(ref iid, out connectionPoint);
+			m_ConnectionPoint = connectionPoint;
 
 			// The list is created together with the connection point. Both are null before the
 			// first add and after the last remove, and both are set after Init.
@@ -500,16 +500,16 @@ namespace EntServiceAppLib {
 
 		private void Init()
 		{
-			System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp = null;
+			System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
 			// This must match the redline collection event interface that the sink helper
 			// implements.
-			System.Guid tmp2 = new System.Guid(new byte[]
+			System.Guid iid = new System.Guid(new byte[]
 			{
 				0xEA, 0xB6, 0xE4, 0xED, 0xDC, 0x2C, 0xB7, 0x46, 0xAD, 0x14, 0x59, 0xB7, 0xA3, 0x46, 0x8B, 0xD8
 			});
 
-			m_ConnectionPointContainer.FindConnectionPoint(ref tmp2, out tmp);
-			m_ConnectionPoint = (tmp as System.Runtime.InteropServices.ComTypes.IConnectionPoint);
+			m_ConnectionPointContainer.FindConnectionPoint(ref iid, out connectionPoint);
+			m_ConnectionPoint = connectionPoint;
 
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
@@ -790,16 +790,16 @@ namespace EntServiceAppLib {
 
 		private void Init()
 		{
-			System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp = null;
+			System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
 			// This must match the real-time session event interface that the sink helper
 			// implements.
-			System.Guid tmp2 = new System.Guid(new byte[]
+			System.Guid iid = new System.Guid(new byte[]
 			{
 				0x93, 0xFC, 0x31, 0x1F, 0x9A, 0xE0, 0xF8, 0x49, 0xAC, 0x79, 0x53, 0xC0, 0x5B, 0x61, 0x75, 0xDB
 			});
 
-			m_ConnectionPointContainer.FindConnectionPoint(ref tmp2, out tmp);
-			m_ConnectionPoint = (tmp as System.Runtime.InteropServices.ComTypes.IConnectionPoint);
+			m_ConnectionPointContainer.FindConnectionPoint(ref iid, out connectionPoint);
+			m_ConnectionPoint = connectionPoint;
 
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
@@ -989,16 +989,16 @@ namespace EntServiceAppLib {
 
 		private void Init()
 		{
-			System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp = null;
-			System.Guid tmp2 = new System.Guid(new byte[]
+			System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
+			System.Guid iid = new System.Guid(new byte[]
 			{
 				0xCC, 0x03, 0xD1, 0x73, 0x9B, 0x08, 0x29, 0x4E, 0x97, 0x35, 0x6F, 0xA7, 0x5C, 0x91, 0x80, 0x49
 			});
 
-			m_ConnectionPointContainer.FindConnectionPoint(ref tmp2, out tmp);
+			m_ConnectionPointContainer.FindConnectionPoint(ref iid, out connectionPoint);
 			// The result of FindConnectionPoint is stored as returned, and a later add would use
 			// it directly.
-			m_ConnectionPoint = (tmp as System.Runtime.InteropServices.ComTypes.IConnectionPoint);
+			m_ConnectionPoint = connectionPoint;
 
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
