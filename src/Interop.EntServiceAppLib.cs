@@ -14,8 +14,8 @@ namespace EntServiceAppLib {
 		/// </summary>
 		public EntServiceAppLib._IBasicServiceControlEvents_OnOnlineChangedEventHandler m_OnOnlineChangedDelegate;
 		public EntServiceAppLib._IBasicServiceControlEvents_OnNewRTSessionEventHandler m_OnNewRTSessionDelegate;
-		public	EntServiceAppLib._IBasicServiceControlEvents_OnConnectedToProjectEventHandler m_OnConnectedToProjectDelegate;
-		public	EntServiceAppLib._IBasicServiceControlEvents_OnDisconnectedFromProjectEventHandler m_OnDisconnectedFromProjectDelegate;
+		public EntServiceAppLib._IBasicServiceControlEvents_OnConnectedToProjectEventHandler m_OnConnectedToProjectDelegate;
+		public EntServiceAppLib._IBasicServiceControlEvents_OnDisconnectedFromProjectEventHandler m_OnDisconnectedFromProjectDelegate;
 
 
 		/// <summary>
@@ -441,9 +441,9 @@ namespace EntServiceAppLib {
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
 	public sealed class _IRedlinesCollectionEvents_SinkHelper : EntServiceAppLib._IRedlinesCollectionEvents
 	{
-		public	EntServiceAppLib._IRedlinesCollectionEvents_OnRedlineAddedEventHandler m_OnRedlineAddedDelegate;
+		public EntServiceAppLib._IRedlinesCollectionEvents_OnRedlineAddedEventHandler m_OnRedlineAddedDelegate;
 		public EntServiceAppLib._IRedlinesCollectionEvents_OnRedlineRemovedEventHandler m_OnRedlineRemovedDelegate;
-		public	EntServiceAppLib._IRedlinesCollectionEvents_OnRedlineChangedEventHandler m_OnRedlineChangedDelegate;
+		public EntServiceAppLib._IRedlinesCollectionEvents_OnRedlineChangedEventHandler m_OnRedlineChangedDelegate;
 
 
 		/// <summary>
@@ -966,7 +966,7 @@ namespace EntServiceAppLib {
 	/// </summary>
 	[System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
 	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-		public sealed class _IRedlineEvents_SinkHelper : _IRedlineEvents
+	public sealed class _IRedlineEvents_SinkHelper : EntServiceAppLib._IRedlineEvents
 	{
 		public int m_dwCookie;
 
