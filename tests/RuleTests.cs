@@ -27,7 +27,7 @@ namespace Tests
 		public void EachAddAdvisesItsOwnSinkForItsOwnEvent()
 		{
 			EventSource source = new EventSource(typeof(_IBasicServiceControlEvents));
-			_IBasicServiceControlEvents_Event events = JobTests.Provider<_IBasicServiceControlEvents_Event>(source);
+			_IBasicServiceControlEvents_Event events = EventTests.Provider<_IBasicServiceControlEvents_Event>(source);
 			events.OnOnlineChanged += Online;
 			events.OnOnlineChanged += Online;
 			events.OnConnectedToProject += Project;
@@ -52,7 +52,7 @@ namespace Tests
 		public void RemovingAHandlerNotAddedToThatEventLeavesEverySink()
 		{
 			EventSource source = new EventSource(typeof(_IBasicServiceControlEvents));
-			_IBasicServiceControlEvents_Event events = JobTests.Provider<_IBasicServiceControlEvents_Event>(source);
+			_IBasicServiceControlEvents_Event events = EventTests.Provider<_IBasicServiceControlEvents_Event>(source);
 			events.OnConnectedToProject -= Project;
 			events.OnConnectedToProject += Project;
 
@@ -66,7 +66,7 @@ namespace Tests
 		public void AnAddAfterTheLastRemoveIsAdvisedAfresh()
 		{
 			EventSource source = new EventSource(typeof(_IRealTimeSessionEvents));
-			_IRealTimeSessionEvents_Event events = JobTests.Provider<_IRealTimeSessionEvents_Event>(source);
+			_IRealTimeSessionEvents_Event events = EventTests.Provider<_IRealTimeSessionEvents_Event>(source);
 			List<int> received = new List<int>();
 			_IRealTimeSessionEvents_OnStatusEventHandler status = received.Add;
 			events.OnStatus += status;
@@ -86,7 +86,7 @@ namespace Tests
 		public void AddOnASourceWithoutTheInterfaceThrowsAndAdvisesNothing()
 		{
 			EventSource source = new EventSource(typeof(_IRedlinesCollectionEvents));
-			_IBasicServiceControlEvents_Event events = JobTests.Provider<_IBasicServiceControlEvents_Event>(source);
+			_IBasicServiceControlEvents_Event events = EventTests.Provider<_IBasicServiceControlEvents_Event>(source);
 
 			COMException error = Assert.Throws<COMException>(() => events.OnOnlineChanged += Online);
 

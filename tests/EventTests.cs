@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	public class JobTests
+	public class EventTests
 	{
 		/// <summary>
 		/// The runtime's part when a caller adds a handler to a COM object's event: build the
